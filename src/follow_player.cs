@@ -1,0 +1,50 @@
+using System.Collections;
+using UnityEngine;
+
+public class follow_player : MonoBehaviour {
+	
+	public NavMeshAgent agent;
+	public bool is_follow_player;
+
+	private Animator animator;
+	private Transform target;
+
+	/// <summary>
+	/// Waits one frame before enabling the agent; the target is looked up only when
+	/// is_follow_player is set.
+	/// </summary>
+	IEnumerator Start () 
+	{
+		yield return new WaitForEndOfFrame ();
+		agent.enabled = true;
+		if (is_follow_player) 
+		{
+			target = GameObject.FindGameObjectWithTag ("MoPubManager").transform;
+		}
+		animator = GetComponent<Animator> ();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+
+		// Without a target the agent gets no destination and the animator is left as it is.
+		if (target != null) 
+		{
+			agent.destination = target.position;
+			float remainingDistance = agent.remainingDistance;
+			// Under 1 unit from the target counts as arrived and stops the walk animation.
+			if (agent.remainingDistance < 1f) 
+			{
+				animator.SetBool ("is_walking", false);
+
+			} 
+			else 
+			{
+				animator.SetBool ("is_walking", true);
+
+			}
+		}
+
+	}
+}

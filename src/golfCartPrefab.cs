@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class golfCartPrefab : MonoBehaviour {
+
+	public GameObject GolfCart;
+	public GameObject camera, DrivePoint, EnemyColRef;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void enableCamera()
+	{
+		camera.SetActive (true);
+	}
+
+	/// <summary>
+	/// Turns on the drive point's nav mesh obstacles, sends obj to DrivePoint, and enables the
+	/// enemy and drive point colliders so the cart run can start.
+	/// </summary>
+	public void movePlayer(GameObject obj)
+	{
+		GameObject[] navMashObs = GameObject.FindGameObjectWithTag ("drivePt").GetComponent<cartDrive>().navMash_obst;
+		for (int i = 0; i < navMashObs.Length; i++) {
+			navMashObs [i].SetActive (true);
+		}
+		obj.GetComponent<NavMeshAgent> ().destination = DrivePoint.transform.position;
+		Animator anim = obj.GetComponent<Animator> ();
+		anim.SetBool ("PlayerFollowing", true);
+		// Global flag read elsewhere to mark that a character is heading for the cart.
+		Constants.movinfForcart = true;
+		Collider[] collider = EnemyColRef.gameObject.GetComponents<Collider>();
+		for (int i = 0; i < collider.Length; i++) {
+			collider [i].enabled = true;
+		}
+
+		DrivePoint.GetComponent<Collider>().enabled = true;
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class jetsky_sitting_style : MonoBehaviour 
+{
+	Animator anim;
+	// Use this for initialization
+	void Start () 
+	{
+		anim = GetComponent<Animator> ();
+		// Sets the sitting pose once at start.
+		anim.SetBool ("JetSky", true);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		
+	}
+}

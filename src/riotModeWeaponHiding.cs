@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class riotModeWeaponHiding : MonoBehaviour {
+	bool firsttime = true;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+}
