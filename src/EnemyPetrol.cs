@@ -51,12 +51,16 @@ public class EnemyPetrol : MonoBehaviour {
 		// Choose the next point in the array as the destination,
 		// cycling to the start if necessary.
 		destPoint = (destPoint + 1) % points.Length;
+		agent.destination = points[destPoint].position;
 	}
 
 
 	// Update is called once per frame
 	void Update () {
 		if((points.Length > 0) ){
+			// Once the agent has reached its point, turn waits and goes on to the next one.
+			if (agent != null && flag && agent.remainingDistance < 0.5f)
+				StartCoroutine (turn ());
 		}
 	} 
 

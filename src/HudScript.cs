@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using System.Timers;
-using UnityEngine.UI;
-using SampleClassLibrary;
-using Tapdaq;
 
 public class HudScript : MonoBehaviour
 {
@@ -55,7 +52,7 @@ public class HudScript : MonoBehaviour
     public AudioSource levelUpSound;
     public bool GameCompleteEarned = false;
     private bool levelOver = false;
-    private GameObject fireButtons;
+    public GameObject fireButtons;
     #region MopubDelegates
     public static event Action OnRefillBtnPressed;
 

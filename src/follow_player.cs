@@ -24,6 +24,14 @@ public class follow_player : MonoBehaviour {
 		animator = GetComponent<Animator> ();
 	}
 	
+	/// <summary>
+	/// set_target sends the player's transform here every second.
+	/// </summary>
+	void SetTarget(Transform newTarget)
+	{
+		target = newTarget;
+	}
+
 	// Update is called once per frame
 	void Update () 
 	{

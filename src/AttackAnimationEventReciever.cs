@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AttackAnimationEventReciever : MonoBehaviour {
+
+	public GameObject weapon;
+}

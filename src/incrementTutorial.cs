@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class incrementTutorial : MonoBehaviour {
+
+	public static bool ReadySneakOut;
+}
