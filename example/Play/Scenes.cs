@@ -154,7 +154,7 @@ public static class Scenes
 		controller.footsteps = Sound("Footsteps", player);
 		controller.follow = Make("CameraFollow", player);
 		controller.CameraFollowObject = controller.follow.AddComponent<Follow>();
-		controller.CameraPivot = Make("CameraPivot", player);
+		controller.CameraPivot = Make("CameraPivot");
 		controller.CameraAngle = Make("PlayerCamera", controller.CameraPivot, "MainCamera");
 		controller.CameraAngle.AddComponent<Camera>();
 		controller.CameraAngle.AddComponent<SmoothFollow>().target = player.transform;

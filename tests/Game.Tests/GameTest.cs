@@ -35,6 +35,14 @@ public abstract class GameTest
 	}
 	protected static GameObject Make(string name, string tag = null, GameObject parent = null) { return Scenes.Make(name, parent, tag); }
 
+	/// <summary>An object with a box collider, so that it can touch.</summary>
+	protected static GameObject Body(string name, string tag = null, GameObject parent = null)
+	{
+		GameObject go = Make(name, tag, parent);
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
 	/// <summary>The gameplay scene for Selected_Level, after its first frame.</summary>
 	protected static HudScript Gameplay()
 	{
