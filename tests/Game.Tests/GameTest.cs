@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,7 +9,7 @@ using Xunit;
 
 /// <summary>Each test starts with no scene, fresh saved progress and the game's statics as at launch;
 /// the start's scenes are registered.</summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	static readonly (FieldInfo, object)[] atLaunch = new[] { typeof(Constants), typeof(SwitchScreenScript), typeof(MoPubManager),
 		typeof(CheckCollide), typeof(tutorialScripts), typeof(Controller3DExample), typeof(LevelButtonController) }
@@ -22,6 +23,8 @@ public abstract class GameTest
 			field.SetValue(null, value);
 		Scenes.Register();
 	}
+
+	public void Dispose() { Directory.Delete(Application.persistentDataPath, true); }
 
 	protected static GameObject Find(string name) { return Engine.Objects.First(go => go.name == name); }
 	protected static T Find<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
