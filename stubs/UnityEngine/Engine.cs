@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		/// <summary>Runs build as a scene is loaded: Awake and OnEnable of the components it adds
 		/// come once it has wired them all.</summary>
-		public static void Build(Action build) {
+		static void Build(Action build) {
 			List<Component> outer = building;
 			building = new List<Component>();
 			try {

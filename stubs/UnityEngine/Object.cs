@@ -23,7 +23,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name; }
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
