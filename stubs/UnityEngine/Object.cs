@@ -34,9 +34,11 @@ namespace UnityEngine
 			return copy;
 		}
 		public static T FindObjectOfType<T>() where T : Component {
-			foreach (GameObject go in Engine.Live())
-				if (go.GetComponent<T>())
-					return go.GetComponent<T>();
+			foreach (GameObject go in Engine.Live()) {
+				T found = go.GetComponent<T>();
+				if (found)
+					return found;
+			}
 			return null;
 		}
 	}
@@ -86,9 +88,11 @@ namespace UnityEngine
 					child.gameObject.Collect(found);
 		}
 		public T GetComponentInParent<T>() where T : Component {
-			for (Transform t = transform; t; t = t.parent)
-				if (t.GetComponent<T>())
-					return t.GetComponent<T>();
+			for (Transform t = transform; t; t = t.parent) {
+				T found = t.GetComponent<T>();
+				if (found)
+					return found;
+			}
 			return null;
 		}
 
