@@ -3,7 +3,6 @@
 // parameters, sound sources that only keep their state, text, renderers, cameras, a navigation
 // agent that walks straight to its destination, and textures.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -61,7 +60,7 @@ namespace UnityEngine
 			Vector3 d = direction.normalized;
 			float nearest = maxDistance;
 			foreach (GameObject go in Engine.Live()) {
-				Collider collider = go.GetComponents<Collider>().FirstOrDefault(c => c.enabled);
+				Collider collider = Engine.Touchable(go);
 				if (!collider)
 					continue;
 				Vector3 center = go.transform.position, scale = go.transform.lossyScale;

@@ -35,7 +35,8 @@ namespace UnityEngine
 
 		public static void Register(string scene, Action build) { scenes[scene] = build; }
 
-		/// <summary>Clears the scene and builds the named one.</summary>
+		/// <summary>Clears the scene and builds the named one: Awake and OnEnable of the components
+		/// the builder adds come once it has wired them all.</summary>
 		public static void LoadScene(string name) {
 			Action build;
 			if (!scenes.TryGetValue(name, out build)) {
@@ -44,7 +45,15 @@ namespace UnityEngine
 			}
 			Clear();
 			sceneName = name;
-			Build(build);
+			building = new List<Component>();
+			try {
+				build();
+			} finally {
+				List<Component> added = building;
+				building = null;
+				foreach (Component component in added)
+					Added(component);
+			}
 		}
 
 		static void Clear() {
@@ -53,21 +62,6 @@ namespace UnityEngine
 			objects.Clear();
 			invokes.Clear();
 			pendingDestroy.Clear();
-		}
-
-		/// <summary>Runs build as a scene is loaded: Awake and OnEnable of the components it adds
-		/// come once it has wired them all.</summary>
-		static void Build(Action build) {
-			List<Component> outer = building;
-			building = new List<Component>();
-			try {
-				build();
-			} finally {
-				List<Component> added = building;
-				building = outer;
-				foreach (Component component in added)
-					Added(component);
-			}
 		}
 
 		/// <summary>Starts afresh for a test: no scene, no registered scenes, time at 0 and saved
@@ -158,7 +152,8 @@ namespace UnityEngine
 			Send(b, "OnCollisionEnter", new Collision { collider = ca, gameObject = a, contacts = contacts }, false);
 		}
 
-		static Collider Touchable(GameObject go) {
+		/// <summary>The first enabled collider of an active object, else null.</summary>
+		internal static Collider Touchable(GameObject go) {
 			return go.activeInHierarchy ? go.GetComponents<Collider>().FirstOrDefault(c => c.enabled) : null;
 		}
 
