@@ -9,6 +9,8 @@ public static class Constants {
 	public const string TANK3D_TAG_File = "File";
 	public const string TANK3D_TAG_ESCAPE_CHECKPOINT = "EscapeCheckpoint";
 	public const string TAG_PLAYER_POSITION = "PlayerPosition";
+	public const string TAG_CRAWL_ZONE = "CrawlZone";
+	public const string TAG_SNEAK_ZONE = "SneakZone";
 
 	public enum GAME_MODE { ESCAPE, RIOT, SURVIVAL }
 	public static GAME_MODE SelectedGameMode = GAME_MODE.ESCAPE;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Health of the player or of an enemy. A hit on the player is reported to the HUD, which ends the
-/// level once health reaches 0; an enemy whose health reaches 0 dies once and is counted.
+/// level once health reaches 0; an enemy whose health reaches 0 dies once, is counted and stops where
+/// it fell. Health does not go below 0.
 /// </summary>
 public class HealthController : MonoBehaviour {
 
@@ -13,6 +14,8 @@ public class HealthController : MonoBehaviour {
 		if (health <= 0)
 			return;
 		health -= damage;
+		if (health < 0)
+			health = 0;
 		if (CompareTag(Constants.TANK3D_TAG_PLAYER)) {
 			FindObjectOfType<HudScript>().onPlayerHit(health, TotalHealth);
 		} else if (health <= 0) {
@@ -20,6 +23,12 @@ public class HealthController : MonoBehaviour {
 			AIController ai = GetComponent<AIController>();
 			ai.enabled = false;
 			ai.Anim.SetTrigger("Die");
+			EnemyPetrol patrol = GetComponent<EnemyPetrol>();
+			if (patrol) {
+				patrol.CancelInvoke();
+				patrol.enabled = false;
+			}
+			GetComponent<NavMeshAgent>().enabled = false;
 		}
 	}
 }

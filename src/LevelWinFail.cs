@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The result panel; its ad object is hidden when the player leaves the result.
+/// Hides the result panel's ad object when the player leaves the result.
 /// </summary>
 public class LevelWinFail : MonoBehaviour {
 

@@ -66,7 +66,11 @@ public static class Program
 				Engine.Frame();
 				return true;
 			case "stick":
-				UnityEngine.Object.FindObjectOfType<CNJoystick>().Touch(Number(words[1]), Number(words[2]));
+				CNJoystick joystick = UnityEngine.Object.FindObjectOfType<CNJoystick>();
+				if (joystick)
+					joystick.Touch(Number(words[1]), Number(words[2]));
+				else
+					Console.WriteLine("no joystick");
 				Engine.Frame();
 				return true;
 			case "touch":

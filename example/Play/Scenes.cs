@@ -90,8 +90,9 @@ public static class Scenes
 		}
 	}
 
-	/// <summary>The gameplay scene: the HUD, the player, two patrolling enemies, the password
-	/// panel with its computer room and laser fences, the gas cylinder and the bribe.</summary>
+	/// <summary>The gameplay scene: the HUD, the player with a crawl zone and a sneak zone, two
+	/// patrolling enemies, the password panel with its computer room and laser fences, the gas
+	/// cylinder and the bribe.</summary>
 	static void Gameplay()
 	{
 		Sound("BackGroundMusic", null, "BackGroundMusic").volume = 0.69f;
@@ -138,7 +139,7 @@ public static class Scenes
 		hud.LevelUp = Panel("LevelUp", hudObject);
 		AnimateTweenUsingPositionArray result = Panel("ResultPanel", hudObject, false);
 		hud.levelFailComplete = result.gameObject;
-		result.gameObject.AddComponent<LevelWinFail>().TapdaqAd = Make("ResultAd", result.gameObject);
+		hudObject.AddComponent<LevelWinFail>().TapdaqAd = Make("ResultAd", result.gameObject);
 		hud.playerWin = Sound("PlayerWin", hudObject);
 		hud.playerLoose = Sound("PlayerLoose", hudObject);
 		hud.FollowMe = Sound("FollowMe", hudObject);
@@ -157,7 +158,7 @@ public static class Scenes
 		controller.CameraPivot = Make("CameraPivot");
 		controller.CameraAngle = Make("PlayerCamera", controller.CameraPivot, "MainCamera");
 		controller.CameraAngle.AddComponent<Camera>();
-		controller.CameraAngle.AddComponent<SmoothFollow>().target = player.transform;
+		controller.CameraAngle.AddComponent<SmoothFollow>().target = controller.follow.transform;
 		controller.PicCam = Make("PictureCamera", null, null, false);
 		controller.PicCam.AddComponent<Camera>();
 		controller.guiding_arrow = Make("GuidingArrow", player);
@@ -167,7 +168,15 @@ public static class Scenes
 		controller.jumpButton = Make("JumpButton", hud.hudItems);
 		controller.crawlButton = Make("CrawlButton", hud.hudItems, null, false);
 		controller.ClimbDownPoint = Make("ClimbDownPoint").transform;
-		player.AddComponent<CheckCollide>().crawlButton = controller.crawlButton;
+		CheckCollide zones = player.AddComponent<CheckCollide>();
+		zones.crawlButton = controller.crawlButton;
+		zones.HandJumpButton = Make("HandJumpButton", hud.hudItems, null, false);
+		zones.ladder = Make("LadderButton", hud.hudItems, null, false);
+		zones.RopeClimbButton = Make("RopeClimbButton", hud.hudItems, null, false);
+		zones.rope = Make("RopeButton", hud.hudItems, null, false);
+		zones.ClimbOnObstacleButton = Make("ClimbOnObstacleButton", hud.hudItems, null, false);
+		Make("CrawlZone", null, Constants.TAG_CRAWL_ZONE).AddComponent<BoxCollider>();
+		Make("SneakZone", null, Constants.TAG_SNEAK_ZONE).AddComponent<BoxCollider>();
 
 		shoutScript bribe = Make("BribeButton", hud.hudItems).AddComponent<shoutScript>();
 		bribe.ShoutSprite = Make("ShoutSprite", bribe.gameObject);

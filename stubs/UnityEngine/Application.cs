@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string persistentDataPath { get; internal set; } =
-			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "escape-game");
+			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "escape-game");
 
 		/// <summary>The scene is cleared and built at the end of the frame.</summary>
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }

@@ -48,7 +48,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -70,7 +69,7 @@ namespace UnityEngine
 				Slab(origin.z, d.z, center.z, Mathf.Abs(scale.z) / 2f, ref enter, ref exit);
 				if (enter <= exit && enter >= 0f && enter < nearest) {
 					nearest = enter;
-					hit = new RaycastHit { collider = collider, point = origin + d * enter, distance = enter };
+					hit = new RaycastHit { collider = collider, point = origin + d * enter };
 				}
 			}
 			return hit.collider != null;

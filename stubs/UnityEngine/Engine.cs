@@ -158,8 +158,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method of that name, public or not, on every script of the object; one
-		/// that returns an IEnumerator runs as a coroutine.</summary>
+		/// that returns an IEnumerator runs as a coroutine. An inactive object gets no message.</summary>
 		internal static void Send(GameObject go, string method, object value, bool requireReceiver) {
+			if (!go.activeInHierarchy)
+				return;
 			bool received = false;
 			foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>()) {
 				if (Method(script.GetType(), method) == null)

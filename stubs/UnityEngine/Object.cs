@@ -178,6 +178,7 @@ namespace UnityEngine
 		}
 		/// <summary>Calls the method after time seconds of scaled time.</summary>
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Time.time + time }); }
+		public void CancelInvoke() { Engine.invokes.RemoveAll(invocation => invocation.target == this); }
 
 		internal override void EngineUpdate() { Engine.Call(this, "Update", null); }
 		internal override Component CloneTo(GameObject go) {

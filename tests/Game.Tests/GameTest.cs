@@ -62,6 +62,14 @@ public abstract class GameTest : IDisposable
 		return hud;
 	}
 
+	/// <summary>Asserts that the object has not moved after the next seconds.</summary>
+	protected static void StaysPut(GameObject go, float seconds = 4)
+	{
+		Vector3 at = go.transform.position;
+		Engine.Run(seconds);
+		Assert.Equal(at, go.transform.position);
+	}
+
 	protected static Controller3DExample Player() { return Find<Controller3DExample>("Player"); }
 	protected static Animator Anim(string name) { return Find<Animator>(name); }
 }

@@ -72,6 +72,10 @@ public class HudTests : GameTest
 		hud.onBackPause();
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(hud.fireButtons.activeSelf);
+		hud.OnMenuPressed();
+		Engine.Run(0.1f);
+		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -234,7 +238,7 @@ public class HudTests : GameTest
 		health.getHitWithDamage(150, 1, false);
 		Engine.Run(6);
 		health.getHitWithDamage(10, 1, false);
-		Assert.Equal(-50, health.health);
+		Assert.Equal(0, health.health);
 		Assert.False(Player().enabled);
 
 		hud.SendMessage("OnRevivePressed");

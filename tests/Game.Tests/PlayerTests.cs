@@ -95,20 +95,23 @@ public class PlayerTests : GameTest
 	{
 		Gameplay();
 		Controller3DExample player = Player();
-		CheckCollide zone = player.GetComponent<CheckCollide>();
+		GameObject zone = Find("SneakZone");
 		CapsuleCollider capsule = Find<CapsuleCollider>("Capsule");
 		player.OnObjectSneakStart();
 		Assert.True(PlayerAnim.GetBool("sneak"));
 		Assert.Equal(2.34f, capsule.height);
 		Assert.Equal(1.75f, PlayerAnim.speed);
 		Assert.Equal(-1, player.follow.transform.localPosition.y);
+		Engine.Run(3);
+		Assert.Equal(2, Camera.main.transform.position.y, 1);
 
-		zone.isSneak = true;
+		Engine.Touch(player.gameObject, zone);
 		player.OnJumpStart();
 		Assert.True(player.isSneak);
-		zone.isSneak = false;
-		player.OnJumpStart();
-		Assert.False(player.isSneak || player.sneakButton.activeSelf || PlayerAnim.GetBool("Jump"));
+		Engine.Touch(player.gameObject, zone, "OnTriggerExit");
+		player.OnHandJumpStart();
+		Assert.False(player.isSneak || player.sneakButton.activeSelf || PlayerAnim.GetBool("HandJump"));
+		Assert.True(Find("HandJumpButton").activeSelf);
 		Assert.Equal(9.54f, capsule.height);
 		Assert.Equal(1, PlayerAnim.speed);
 	}
@@ -118,14 +121,15 @@ public class PlayerTests : GameTest
 	{
 		Gameplay();
 		Controller3DExample player = Player();
-		CheckCollide zone = player.GetComponent<CheckCollide>();
+		GameObject zone = Find("CrawlZone");
 		player.OnObjectCrawlStart();
 		Assert.False(PlayerAnim.GetBool("Crawl"));
-		zone.isCrawl = true;
+		Engine.Touch(player.gameObject, zone);
+		Assert.True(player.crawlButton.activeSelf);
 		player.OnObjectCrawlStart();
 		Assert.True(PlayerAnim.GetBool("Crawl") && CheckCollide.isNowCrawling);
 		Assert.Equal(0.01f, player.ROTATE_SPEED);
-		zone.isCrawl = false;
+		Engine.Touch(player.gameObject, zone, "OnTriggerExit");
 		player.OnLadderUp();
 		Assert.False(PlayerAnim.GetBool("Crawl") || CheckCollide.isNowCrawling || PlayerAnim.GetBool("ClimbLadderUp"));
 		Assert.Equal(0.2f, player.ROTATE_SPEED);
@@ -183,6 +187,7 @@ public class PlayerTests : GameTest
 		Assert.True(enemy.health <= 0);
 		Assert.False(enemy.GetComponent<AIController>().enabled);
 		Assert.Equal(1, Constants.lastSurvKilled);
+		StaysPut(enemy.gameObject);
 	}
 
 	[Fact]
@@ -302,5 +307,9 @@ public class PlayerTests : GameTest
 		Engine.Touch(hitBox, cart);
 		Assert.Equal(70, enemy.health);
 		Assert.True(enemy.GetComponent<Animator>().GetBool("cartHit"));
+		cart.rigidbody.velocity = new Vector3(0, 0, -100);
+		Engine.Touch(hitBox, cart);
+		Assert.Equal(0, enemy.health);
+		StaysPut(enemy.gameObject);
 	}
 }

@@ -134,7 +134,10 @@ public class PuzzleTests : GameTest
 	[Fact]
 	public void TheGasBombCountsDownAboveThePlayerAndKillsEveryEnemy()
 	{
-		Mission();
+		HudScript hud = Gameplay();
+		Find("GasCylinderButton").SendMessage("UseCylinder");
+		Assert.False(Find("BombTimer").activeSelf);
+		hud.onMissionContinuePressed();
 		Find("GasCylinderButton").SendMessage("UseCylinder");
 		Assert.False(Find("CylinderSprite").activeSelf);
 		Assert.Equal("10", Find<TextMesh>("BombTime").text);
@@ -145,6 +148,7 @@ public class PuzzleTests : GameTest
 		Engine.Run(6);
 		Assert.True(Engine.Objects.Where(go => go.CompareTag("Enemy")).All(go => go.GetComponent<HealthController>().health <= 0));
 		Assert.False(bomb.activeSelf || Find("GasCylinderButton").activeSelf || Find("BombTimer").activeSelf);
+		StaysPut(Find("Enemy1"));
 	}
 
 	[Fact]
