@@ -39,6 +39,7 @@ void Start () {
 		}
 		else if(CurrentLevel>10 && CurrentLevel<=20 &&chap2)
 		{
+			Chapter_1_DisabledButton.SetActive (false);
 			Chapter_1_EnabledButton.SetActive (true);
 			Chapter_2_DisabledButton.SetActive (false);
 			Chapter_2_EnabledButton.SetActive (true);
@@ -50,7 +51,9 @@ void Start () {
 		}
 		else if(CurrentLevel>20 && CurrentLevel<=30 && chap3)
 		{
+			Chapter_1_DisabledButton.SetActive (false);
 			Chapter_1_EnabledButton.SetActive (true);
+			Chapter_2_DisabledButton.SetActive (false);
 			Chapter_2_EnabledButton.SetActive (true);
 			Chapter_3_DisabledButton.SetActive (false);
 			Chapter_3_EnabledButton.SetActive (true);

@@ -188,10 +188,10 @@ public class Controller3DExample : MonoBehaviour
             {
                 CommonMovementMethod(movement);
             }
-            // runThreshold of 1 compares the raw stick vector, so only pushes past unit length,
-            // such as a full diagonal, count as moving; below that, footsteps stop and the follow
-            // camera is disabled.
-            if (movement.magnitude > runThreshold)
+            // runThreshold of 1 compares the raw stick vector, so only pushes of unit length or
+            // more, such as full straight ahead or a full diagonal, count as moving; below that,
+            // footsteps stop and the follow camera is disabled.
+            if (movement.magnitude >= runThreshold)
             {
                 if (!footsteps.isPlaying)
                 {

@@ -137,7 +137,7 @@ public class HudScript : MonoBehaviour
         // Health only goes up for a living player below TotalHealth. Picking up health at 0 health
         // does not revive.
         if(player_health.health!=0 && player_health.health< player_health.TotalHealth)
-            player_health.health += val;
+            player_health.health = Mathf.Min(player_health.health + val, player_health.TotalHealth);
         updateHealthBar(player_health.health / player_health.TotalHealth);
         
     }
@@ -146,10 +146,11 @@ public class HudScript : MonoBehaviour
     float rate;
     public void onTimePicked(int val)
     {
-        // Adds seconds to the running countdown. The drain rate is recomputed from the new total,
-        // so 60 + 10 gives a rate of 1/70 per second. The bar is not refilled.
+        // Adds seconds to the running countdown. The drain rate is recomputed so that what is left
+        // of the bar lasts the new total: a full bar and 60 + 10 give a rate of 1/70 per second.
+        // The bar is not refilled.
         TimeToComplete_Timer += val;
-        rate = 1.0f / (TimeToComplete_Timer * 1.0f);
+        rate = i_timerBar / (TimeToComplete_Timer * 1.0f);
     }
 
     public void onPlayerHit(float health, float MaxHealth)
@@ -206,7 +207,6 @@ public class HudScript : MonoBehaviour
             else
             {
                
-                yield return new WaitForSeconds(1f);
                 timerText.GetComponent<ScaleAnimation>().enabled = false;
             }
 
@@ -216,9 +216,9 @@ public class HudScript : MonoBehaviour
 
         }
 
-        // A win sets isGameOver to false in showLvlCompleteAfterDelay, so a timer that runs out
-        // after a win does not also fail the level.
-        if (Constants.isGameOver)
+        // A win sets isGameOver to false in showLvlCompleteAfterDelay, and a loss sets levelOver,
+        // so a timer that runs out after either does not fail the level again.
+        if (Constants.isGameOver && !levelOver)
         {
             gameOver();
         }
@@ -265,7 +265,9 @@ public class HudScript : MonoBehaviour
     IEnumerator GamePauseCoroutine()
     {
         yield return new WaitForSeconds(0.9f);
-        Methods.pauseGame();
+        // A resume within the 0.9 s clears IsGamePause, and the game is not paused after all.
+        if (Constants.IsGamePause)
+            Methods.pauseGame();
 
     }
 
@@ -565,8 +567,12 @@ public class HudScript : MonoBehaviour
         {
             pauseBtn.SetActive(false);
         }
-        StartCoroutine(TimerProgress());
-        StartCoroutine(startTimer());
+        // Survival has no time limit: its time panel is hidden and no countdown runs.
+        if (Constants.SelectedGameMode != Constants.GAME_MODE.SURVIVAL)
+        {
+            StartCoroutine(TimerProgress());
+            StartCoroutine(startTimer());
+        }
 
     }
 
@@ -803,6 +809,8 @@ public class HudScript : MonoBehaviour
         player.GetComponent<Controller3DExample>().enabled = true;
         player.GetComponent<Controller3DExample>().ReLivePlayerAnim();
                             player.GetComponent<Controller3DExample>().isDead = false;
+                            // The level goes on, so a countdown that runs out fails it again.
+                            levelOver = false;
         GameObject[] Enemies = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
         foreach (GameObject Enemy in Enemies)
         {

@@ -58,7 +58,8 @@ public class turnLightsOn : MonoBehaviour {
 
 
 			number = start_position - i;
-			if(number >=0)
+			// At step 0 this is the light already lit above.
+			if(i > 0 && number >=0)
 			{
 			Lights_List[number].SetActive(true);
 				totalLights--;

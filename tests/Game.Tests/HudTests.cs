@@ -17,8 +17,10 @@ public class HudTests : GameTest
 		hud.onMissionContinuePressed();
 		Assert.True(hud.hudItems.activeSelf);
 		Assert.Equal("01:00", hud.timerText.text);
-		Engine.Run(2.1f);
+		Engine.Run(1.1f);
 		Assert.Equal("00:59", hud.timerText.text);
+		Engine.Run(1);
+		Assert.Equal("00:58", hud.timerText.text);
 		Assert.InRange(hud.TimerSprite.ClipRect.width, 0.96f, 0.97f);
 	}
 
@@ -29,7 +31,7 @@ public class HudTests : GameTest
 		hud.timeToComplete = 4;
 		hud.onMissionContinuePressed();
 		Assert.Equal(Color.white, hud.timerText.color);
-		Engine.Run(2.1f);
+		Engine.Run(1.1f);
 		Assert.Equal(Color.yellow, hud.timerText.color);
 		Assert.True(hud.timerText.GetComponent<ScaleAnimation>().enabled);
 		Engine.Run(1);
@@ -69,6 +71,12 @@ public class HudTests : GameTest
 		Engine.Run(1);
 		Assert.True(hud.hudItems.activeSelf && !Constants.IsGamePause);
 
+		hud.OnPausePressed();
+		Engine.Run(0.3f);
+		hud.OnResumePressed();
+		Engine.Run(1);
+		Assert.True(hud.hudItems.activeSelf && Time.timeScale == 1);
+
 		hud.onBackPause();
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(hud.fireButtons.activeSelf);
@@ -97,7 +105,7 @@ public class HudTests : GameTest
 		Assert.Equal(0, health.health);
 
 		hud.onTimePicked(10);
-		Engine.Run(2.1f);
+		Engine.Run(1.1f);
 		Assert.Equal("01:09", hud.timerText.text);
 	}
 
@@ -123,8 +131,12 @@ public class HudTests : GameTest
 	public void SurvivalDeathSavesTheKillsAndOnlyABetterBest()
 	{
 		Constants.SelectedGameMode = Constants.GAME_MODE.SURVIVAL;
-		HudScript hud = Mission();
+		HudScript hud = Gameplay();
+		hud.timeToComplete = 1;
+		hud.onMissionContinuePressed();
 		Assert.False(hud.timepanel.activeSelf);
+		Engine.Run(3);
+		Assert.False(hud.levelFailComplete.activeSelf);
 		Constants.lastSurvKilled = 3;
 		hud.onPlayerHit(0, 100);
 		Constants.lastSurvKilled = 2;

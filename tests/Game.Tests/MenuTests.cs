@@ -32,7 +32,7 @@ public class MenuTests : GameTest
 	public void ChaptersUnlockByProgressAndShowTheirTenButtons()
 	{
 		Menu(15);
-		Assert.True(Find("Chapter2").activeSelf && !Find("Chapter2Locked").activeSelf);
+		Assert.True(Find("Chapter2").activeSelf && !Find("Chapter2Locked").activeSelf && !Find("Chapter1Locked").activeSelf);
 		Assert.True(Find("Chapter3Locked").activeSelf && Find("Group2").activeSelf && !Find("Group3").activeSelf);
 
 		LevelButtonsInitializer levels = Find<LevelButtonsInitializer>("LevelButtons");
@@ -47,6 +47,10 @@ public class MenuTests : GameTest
 		Assert.True(Find("3").activeSelf && !Find("5").activeSelf);
 		Engine.Run(2);
 		Assert.True(Find("10").activeSelf && !Find("21").activeSelf);
+
+		Menu(25);
+		Assert.False(Find("Chapter1Locked").activeSelf || Find("Chapter2Locked").activeSelf || Find("Chapter3Locked").activeSelf);
+		Assert.True(Find("Chapter3").activeSelf && Find("Group3").activeSelf);
 	}
 
 	[Fact]

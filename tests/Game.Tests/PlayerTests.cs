@@ -18,14 +18,14 @@ public class PlayerTests : GameTest
 		Controller3DExample player = Player();
 		Camera.main.GetComponent<SmoothFollow>().enabled = false;
 		Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
-		Stick(0, 1);
-		Assert.True(Vector3.Distance(player.transform.forward, new Vector3(1, 0, 0)) < 0.01f);
-		Assert.Equal(6, PlayerAnim.GetFloat("Translate"), 3);
+		Stick(0.5f, 0.5f);
 		Assert.Equal(0, PlayerAnim.GetInteger("State"));
 		Assert.False(player.footsteps.isPlaying);
 		Assert.Equal(Follow.ObjecState.DISABLED, player.CameraFollowObject.State);
 
-		Stick(1, 1);
+		Stick(0, 1);
+		Assert.True(Vector3.Distance(player.transform.forward, new Vector3(1, 0, 0)) < 0.01f);
+		Assert.Equal(6, PlayerAnim.GetFloat("Translate"), 3);
 		Assert.Equal(1, PlayerAnim.GetInteger("State"));
 		Assert.True(player.footsteps.isPlaying);
 		Assert.Equal(Follow.ObjecState.ENABLED, player.CameraFollowObject.State);
