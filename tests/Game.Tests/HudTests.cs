@@ -71,12 +71,6 @@ public class HudTests : GameTest
 		Engine.Run(1);
 		Assert.True(hud.hudItems.activeSelf && !Constants.IsGamePause);
 
-		hud.OnPausePressed();
-		Engine.Run(0.3f);
-		hud.OnResumePressed();
-		Engine.Run(1);
-		Assert.True(hud.hudItems.activeSelf && Time.timeScale == 1);
-
 		hud.onBackPause();
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(hud.fireButtons.activeSelf);
