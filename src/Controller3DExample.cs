@@ -50,7 +50,7 @@ public class Controller3DExample : MonoBehaviour
         int itemEquipped = PreferenceManager.getItemEquipped() - 1;
         if (Constants.retryWithPromoTank && Constants.discountedWeaponInfo != null)
         {
-            itemEquipped = (int)Constants.discountedWeaponInfo.id - 1;
+            itemEquipped = Constants.discountedWeaponInfo.id - 1;
         }
     }
 
@@ -211,10 +211,9 @@ public class Controller3DExample : MonoBehaviour
             // every frame.
             if (interval % 10 == 0)
             {
-                // The max-of-axes value is overwritten on the next line, so the blend input is the
-                // stick's full magnitude, e.g. (0.3, 0.4) gives 0.5 and "Translate" 3.0.
-                float xFixedMove = Mathf.Abs(movement.z) > Mathf.Abs(movement.x) ? Mathf.Abs(movement.z) : Mathf.Abs(movement.x);
-                xFixedMove = Mathf.Sqrt(movement.z * movement.z + movement.x * movement.x);
+                // The blend input is the stick's full magnitude, e.g. (0.3, 0.4) gives 0.5 and
+                // "Translate" 3.0.
+                float xFixedMove = Mathf.Sqrt(movement.z * movement.z + movement.x * movement.x);
                 // Magnitudes under 0.4 are zeroed so a light push shows no walk blend; with the
                 // 0.2 deadzone above, a diagonal of (0.25, 0.25) gives about 0.35 and still reads
                 // as zero.
@@ -482,8 +481,7 @@ public class Controller3DExample : MonoBehaviour
         // rotation set next are kept under the new parent.
         GameObject go= GameObject.FindGameObjectWithTag(Constants.TAG_PLAYER_POSITION);
         gameObject.transform.parent = go.transform;
-        Vector3 vector = GameObject.FindGameObjectWithTag("drivePt").transform.position;
-        gameObject.transform.position = vector;
+        gameObject.transform.position = GameObject.FindGameObjectWithTag("drivePt").transform.position;
 		Vector3 rotation = new Vector3 (0, 90, 0);
 		gameObject.transform.rotation = Quaternion.Euler (rotation);
 		Collider[] colliders = gameObject.GetComponents<Collider>();
@@ -526,7 +524,7 @@ public class Controller3DExample : MonoBehaviour
         is_inCart = true;
         GameObject go = GameObject.FindGameObjectWithTag("PlayerGolfCart");
         gameObject.transform.parent = go.transform;
-        gameObject.transform.localPosition = new Vector3(-0.334f, 0.0f, 0.374f);
+        gameObject.transform.localPosition = player_pos;
         guiding_arrow.transform.localPosition = new Vector3(0.51f, 3.88f, -1.98f);
         Constants.is_inCart = true;
         CameraAngle.GetComponent<Camera>().fieldOfView = 77f;
@@ -645,7 +643,6 @@ public class Controller3DExample : MonoBehaviour
             }
             else
             {
-                GameObject go = GameObject.FindGameObjectWithTag("ladderCollider");      
                 playerAnim.SetBool("ClimbLadderUp", true);
                 // Snaps to the nearest "cash" tagged object; with none in the scene
                 // FindClosestEnemy returns null and this throws.
@@ -900,11 +897,9 @@ public class Controller3DExample : MonoBehaviour
         no_of_taps++;
         if (Constants.AttackEnabled)
         {
-            int attackType = 0;
             isAttacking = true;
             UpdateAttackStateMachine();
-            attackType = 5;
-            playerAnim.SetInteger("AttackType", attackType);
+            playerAnim.SetInteger("AttackType", 5);
             no_of_taps = 0;
         }
     }
@@ -915,7 +910,7 @@ public class Controller3DExample : MonoBehaviour
         {
             isAttacking = true;
             UpdateAttackStateMachine();
-            playerAnim.SetInteger("AttackType", 6);
+            playerAnim.SetInteger("AttackType", KillEnemyRange.STRANGLED);
             playerAnim.gameObject.GetComponentInChildren<KillEnemyRange>().KillEnemy(KillEnemyRange.STRANGLED);
         }
     }
@@ -968,13 +963,13 @@ public class Controller3DExample : MonoBehaviour
         int j = 0;
         // Drains from 1 in steps of 0.06 every 0.1 s while j runs 0,6,...,96: seventeen writes, so
         // the last value shown is 1 - 16*0.06 = 0.04, never exactly zero, after about 1.7 s.
-        float i = 1f;
+        float barValue = 1f;
         // The loop ends once j reaches 102; the bar is not reset here, so it stays at its last
         // written value until something else sets it.
         while (j <= 100)
         {
-            SuperMoveBar.Value = i;
-            i -= 0.06f;
+            SuperMoveBar.Value = barValue;
+            barValue -= 0.06f;
             j += 6;
             yield return new WaitForSeconds(0.1f);
         }

@@ -54,8 +54,7 @@ public class LevelButtonsInitializer : MonoBehaviour {
 		{
 			if(i<10)
 			{
-				GameObject tempObject = levels[i].gameObject;
-				tempObject.SetActive(true);
+				levels[i].gameObject.SetActive(true);
 			}
 			else{levels[i].gameObject.SetActive(false);}
 			

@@ -43,7 +43,6 @@ public class follow_new : MonoBehaviour {
 		// Set the position of the camera on the x-z plane to:
 		// distance meters behind the target
 		Vector3 originalpos = target.position;
-		originalpos = target.position;
 		// Places the camera distance units behind the target along the damped yaw, for example 10
 		// units back.
 		originalpos -= currentRotation * Vector3.forward * distance;

@@ -40,7 +40,6 @@ public class follow_player : MonoBehaviour {
 		if (target != null) 
 		{
 			agent.destination = target.position;
-			float remainingDistance = agent.remainingDistance;
 			// Under 1 unit from the target counts as arrived and stops the walk animation.
 			if (agent.remainingDistance < 1f) 
 			{
