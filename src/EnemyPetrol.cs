@@ -13,7 +13,7 @@ public class EnemyPetrol : MonoBehaviour {
 	int destPoint = 0;
 	NavMeshAgent agent;
 	AIController AiController;
-	bool flag = true;
+	bool canTurn = true;
 	/// <summary>
 	/// Static, so every EnemyPetrol shares it. Once any instance sets it, special_Case does nothing
 	/// for all of them.
@@ -59,19 +59,19 @@ public class EnemyPetrol : MonoBehaviour {
 	void Update () {
 		if((points.Length > 0) ){
 			// Once the agent has reached its point, turn waits and goes on to the next one.
-			if (agent != null && flag && agent.remainingDistance < 0.5f)
+			if (agent != null && canTurn && agent.remainingDistance < 0.5f)
 				StartCoroutine (turn ());
 		}
 	} 
 
 	IEnumerator turn (){
 		if (EscortingEnemies) {
-			flag = false;
+			canTurn = false;
 			yield break;
 		}
 		
-		// flag stays false for turningStay plus 1 second, then goes back to true.
-		flag = false;
+		// canTurn stays false for turningStay plus 1 second, then goes back to true.
+		canTurn = false;
 
 		yield return new WaitForSeconds (turningStay); 
 		// slowing down then turn back and continue petrol
@@ -79,7 +79,7 @@ public class EnemyPetrol : MonoBehaviour {
 		// Half speed while turning back.
 		AiController.Anim.SetFloat ("Translate", movementSpeed/2);
 		yield return new WaitForSeconds (1); 
-		flag = true;
+		canTurn = true;
 	}
 
 	void OnTriggerEnter(Collider other){

@@ -5,7 +5,7 @@ using UnityEngine;
 public class gasCylinderScript: MonoBehaviour {
 
 	public GameObject CylinderSprite, timePanel, GasCylinder;
-	private GameObject obj;
+	private GameObject droppedCylinder;
 	public GameObject Player;
 	public AudioClip ClockTick;
 	public TextMesh Remtime;
@@ -25,7 +25,7 @@ public class gasCylinderScript: MonoBehaviour {
 		CylinderSprite.SetActive(false);
 		timePanel.SetActive (true);
 		StartCoroutine (StartTimer ());
-		obj = (GameObject)Instantiate (GasCylinder, new Vector3(Player.transform.position.x, Player.transform.position.y + 0.2f, Player.transform.position.z ), Quaternion.identity);	
+		droppedCylinder = (GameObject)Instantiate (GasCylinder, new Vector3(Player.transform.position.x, Player.transform.position.y + 0.2f, Player.transform.position.z ), Quaternion.identity);	
 	}
 
 	/// <summary>
@@ -41,8 +41,8 @@ public class gasCylinderScript: MonoBehaviour {
 		}
 		KillAllEnimies ();
 		timePanel.SetActive (false);
-		// obj is set only in UseCylinder, so the timer must be started from there.
-		obj.SetActive (false);
+		// droppedCylinder is set only in UseCylinder, so the timer must be started from there.
+		droppedCylinder.SetActive (false);
 		gameObject.SetActive (false);
 	}
 
@@ -63,11 +63,11 @@ public class gasCylinderScript: MonoBehaviour {
 
 	void KillAllEnimies()
 	{
-		GameObject[] allTanks = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
+		GameObject[] allEnemies = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
 
-		foreach (GameObject tank in allTanks) {
-			// Deals 100 damage to each enemy tank found at the moment the countdown ends.
-			tank.GetComponent<HealthController> ().getHitWithDamage (100.0f, 1, true);
+		foreach (GameObject enemy in allEnemies) {
+			// Deals 100 damage to each enemy found at the moment the countdown ends.
+			enemy.GetComponent<HealthController> ().getHitWithDamage (100.0f, 1, true);
 		}
 	}
 }

@@ -20,17 +20,17 @@ public class golfCartPrefab : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Turns on the drive point's nav mesh obstacles, sends obj to DrivePoint, and enables the
+	/// Turns on the drive point's nav mesh obstacles, sends player to DrivePoint, and enables the
 	/// enemy and drive point colliders so the cart run can start.
 	/// </summary>
-	public void movePlayer(GameObject obj)
+	public void movePlayer(GameObject player)
 	{
 		GameObject[] navMashObs = GameObject.FindGameObjectWithTag ("drivePt").GetComponent<cartDrive>().navMash_obst;
 		for (int i = 0; i < navMashObs.Length; i++) {
 			navMashObs [i].SetActive (true);
 		}
-		obj.GetComponent<NavMeshAgent> ().destination = DrivePoint.transform.position;
-		Animator anim = obj.GetComponent<Animator> ();
+		player.GetComponent<NavMeshAgent> ().destination = DrivePoint.transform.position;
+		Animator anim = player.GetComponent<Animator> ();
 		anim.SetBool ("PlayerFollowing", true);
 		// Global flag read elsewhere to mark that a character is heading for the cart.
 		Constants.movinfForcart = true;

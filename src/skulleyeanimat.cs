@@ -6,7 +6,7 @@ public class skulleyeanimat: MonoBehaviour {
 
 	public float waittime;
 	public GameObject eye;
-	private bool flag;
+	private bool eyeShown;
 	
 	void Start () {
 		StartCoroutine (eyeAnimation ());
@@ -21,8 +21,8 @@ public class skulleyeanimat: MonoBehaviour {
 	/// </summary>
 	IEnumerator eyeAnimation() {
 		while (true) {
-			eye.SetActive (!flag);
-			flag = !flag;
+			eye.SetActive (!eyeShown);
+			eyeShown = !eyeShown;
 			yield return new WaitForSeconds (waittime);
 				
 		}

@@ -6,7 +6,7 @@ public class tunnelpassgae : MonoBehaviour {
 	public GameObject fadeIn;
 
 	private AudioSource fadeInSound;
-	private Vector3 playertransform;
+	private Vector3 playerLocalPosition;
 	// Use this for initialization
 	void Start () {
 		fadeInSound = GameObject.FindGameObjectWithTag ("FadeSound").GetComponent<AudioSource> ();
@@ -25,7 +25,7 @@ public class tunnelpassgae : MonoBehaviour {
 		{
 					
 			// Saved so the player's offset within its parent can be restored after the jump.
-			playertransform = other.gameObject.transform.localPosition;
+			playerLocalPosition = other.gameObject.transform.localPosition;
 			fadeIn.SetActive(true);
 			// Agent is off while the parent jumps, so it cannot pull the player back.
 			other.gameObject.GetComponent<NavMeshAgent>().enabled = false;
@@ -43,10 +43,10 @@ public class tunnelpassgae : MonoBehaviour {
 
 
 	}
-	IEnumerator EnableNavMesh(Collider obj){
+	IEnumerator EnableNavMesh(Collider player){
 		yield return new WaitForSeconds(0.3f);
-		obj.gameObject.transform.localPosition = playertransform;
-		obj.gameObject.GetComponent<NavMeshAgent>().enabled = true;
+		player.gameObject.transform.localPosition = playerLocalPosition;
+		player.gameObject.GetComponent<NavMeshAgent>().enabled = true;
 	}
 	void tempfunction()
 	{

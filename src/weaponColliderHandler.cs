@@ -17,9 +17,9 @@ public class weaponColliderHandler : MonoBehaviour {
  /// </summary>
  void enable_weapon_collider(){
 
-		foreach(GameObject val in weapons ){
+		foreach(GameObject weapon in weapons ){
 			
-			val.GetComponent<Collider>().enabled = true;
+			weapon.GetComponent<Collider>().enabled = true;
 		}
 	
 		
@@ -27,9 +27,9 @@ public class weaponColliderHandler : MonoBehaviour {
 	}
 
 	void disable_weapon_collider(){
-		foreach(GameObject val in weapons ){
+		foreach(GameObject weapon in weapons ){
 			
-			val.GetComponent<Collider>().enabled = false;
+			weapon.GetComponent<Collider>().enabled = false;
 		}
 		
 	}
